@@ -142,9 +142,23 @@ public class MainMenuUI : MonoBehaviour {
 
 	public void RemoveAds()
 	{
+		if (Store.Buy ("remove_ads")) {
+			AdsRemoved ();
+		}
 	}
 
 	public void Restore()
 	{
+		if (Store.Restore ("remove_ads")) {
+			AdsRemoved ();
+		}
+	}
+
+	// A paid removal keeps the banner off, as Start does when RemoveAds is not 0.
+	void AdsRemoved()
+	{
+		Preferences.Instance.RemoveAds = 1;
+		ConsoliAds.Instance.hideAds = true;
+		ConsoliAds.Instance.HideBanner ();
 	}
 }
