@@ -18,7 +18,7 @@ public class bl_MiniMapItem : MonoBehaviour
 		icon = new GameObject (name + " icon");
 	}
 
-	public void DestroyItem (bool inmediate)
+	public void DestroyItem (bool immediate)
 	{
 		Destroy (icon);
 	}
