@@ -109,6 +109,7 @@ public class PlayerSelection : MonoBehaviour {
 				UnLockButton.SetActive (true);
 				NextPlayButton.SetActive (false);
 				Lock2.SetActive (true);
+				Lock3.SetActive (false);
 			}
 		} else if (count == 3) {
 			player3.SetActive (true);
@@ -132,6 +133,7 @@ public class PlayerSelection : MonoBehaviour {
 			{
 				UnLockButton.SetActive (true);
 				NextPlayButton.SetActive (false);
+				Lock2.SetActive (false);
 				Lock3.SetActive (true);
 			}
 		}
