@@ -9,8 +9,6 @@ public class LevelSelection : MonoBehaviour {
 	public Sprite lockSprite;
 	// Use this for initialization
 	void Start () {
-		int CurrentScore = Preferences.Instance.Score; 
-
 		// LevelUnlock counts open levels, so with LevelUnlock 3 buttons 0 to 2 are clickable and
 		// the rest show the lock.
 		for (int i = 0; i < selectionButtons.Count; i++) {
