@@ -37,29 +37,29 @@ public static class Game {
 	/// prints the usage and changes nothing.
 	/// </summary>
 	public static void Do (string line) {
-		string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		GameObject taxi = Engine.objects.FirstOrDefault (o => o.tag == "Player" && o.activeInHierarchy);
-		Button button = w.Length == 2 ? Named<Button> (w[1]) : null;
-		Collider other = w.Length == 2 ? Named<Collider> (w[1]) : null;
+		Button button = words.Length == 2 ? Named<Button> (words[1]) : null;
+		Collider other = words.Length == 2 ? Named<Collider> (words[1]) : null;
 		KeyCode key;
 		float seconds;
-		if (w.Length == 2 && w[0] == "click" && button != null) {
+		if (words.Length == 2 && words[0] == "click" && button != null) {
 			button.Press ();
-		} else if (w.Length == 2 && w[0] == "key" && Enum.TryParse (w[1], out key)) {
+		} else if (words.Length == 2 && words[0] == "key" && Enum.TryParse (words[1], out key)) {
 			Input.held.Add (key);
-		} else if (w.Length == 3 && w[0] == "enter" && taxi != null) {
-			GameObject point = new GameObject (w[2]) { tag = w[1] };
+		} else if (words.Length == 3 && words[0] == "enter" && taxi != null) {
+			GameObject point = new GameObject (words[2]) { tag = words[1] };
 			point.transform.position = taxi.transform.position;
 			point.AddComponent<Collider> ().isTrigger = true;
 			point.AddComponent<bl_MiniMapItem> ();
 			Engine.Touch (taxi.GetComponent<Collider> (), point.GetComponent<Collider> ());
-		} else if (w.Length == 2 && w[0] == "touch" && taxi != null && other != null && other.gameObject.activeInHierarchy) {
+		} else if (words.Length == 2 && words[0] == "touch" && taxi != null && other != null && other.gameObject.activeInHierarchy) {
 			Engine.Touch (taxi.GetComponent<Collider> (), other);
-		} else if (w.Length == 2 && w[0] == "wait" && float.TryParse (w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+		} else if (words.Length == 2 && words[0] == "wait" && float.TryParse (words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
 			for (int i = 1; i < Math.Round (seconds / Step); i++) {
 				Frame ();
 			}
-		} else if (w.Length == 1 && w[0] == "show") {
+		} else if (words.Length == 1 && words[0] == "show") {
 			Show ();
 		} else {
 			Console.WriteLine (Usage);
@@ -174,24 +174,24 @@ public static class Game {
 	}
 
 	static void CarSelection () {
-		PlayerSelection s = Add<PlayerSelection> ("PlayerSelection");
-		GameObject ui = s.gameObject;
+		PlayerSelection selection = Add<PlayerSelection> ("PlayerSelection");
+		GameObject ui = selection.gameObject;
 		ui.AddComponent<Canvas> ();
-		s.pleaseWait = Make ("pleaseWait", ui);
-		s.speedSlider = Add<Slider> ("speedSlider", ui);
-		s.handlingSlider = Add<Slider> ("handlingSlider", ui);
-		s.accelerationSlider = Add<Slider> ("accelerationSlider", ui);
-		s.brakingSlider = Add<Slider> ("brakingSlider", ui);
-		s.player1 = Make ("player1");
-		s.player2 = Make ("player2");
-		s.player3 = Make ("player3");
-		s.NextPlayButton = AddButton ("NextGamePlay", ui, s, "NextGamePlay");
-		s.UnLockButton = AddButton ("UnLock", ui, s, "UnLock");
-		s.coinsText = Add<Text> ("coinsText", ui);
-		s.LockUnlockText = Add<Text> ("LockUnlockText", ui);
-		s.Lock2 = Make ("Lock2", ui);
-		s.Lock3 = Make ("Lock3", ui);
-		Buttons (ui, s, "NextArrow", "PrevArrow", "BackMainMenu");
+		selection.pleaseWait = Make ("pleaseWait", ui);
+		selection.speedSlider = Add<Slider> ("speedSlider", ui);
+		selection.handlingSlider = Add<Slider> ("handlingSlider", ui);
+		selection.accelerationSlider = Add<Slider> ("accelerationSlider", ui);
+		selection.brakingSlider = Add<Slider> ("brakingSlider", ui);
+		selection.player1 = Make ("player1");
+		selection.player2 = Make ("player2");
+		selection.player3 = Make ("player3");
+		selection.NextPlayButton = AddButton ("NextGamePlay", ui, selection, "NextGamePlay");
+		selection.UnLockButton = AddButton ("UnLock", ui, selection, "UnLock");
+		selection.coinsText = Add<Text> ("coinsText", ui);
+		selection.LockUnlockText = Add<Text> ("LockUnlockText", ui);
+		selection.Lock2 = Make ("Lock2", ui);
+		selection.Lock3 = Make ("Lock3", ui);
+		Buttons (ui, selection, "NextArrow", "PrevArrow", "BackMainMenu");
 	}
 
 	static void GamePlay () {
